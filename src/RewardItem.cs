@@ -1,0 +1,6 @@
+/// <summary>
+/// A reward claimed by the player.
+/// </summary>
+public class RewardItem
+{
+}

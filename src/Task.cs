@@ -1,0 +1,7 @@
+/// <summary>
+/// A task the player can complete.
+/// </summary>
+public class Task
+{
+	public bool completed;
+}

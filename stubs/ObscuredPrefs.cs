@@ -1,0 +1,17 @@
+// Stand-in for the anti-cheat plug-in's ObscuredPrefs: the values are kept in PlayerPrefs as they are,
+// with no encoding.
+using UnityEngine;
+
+namespace CodeStage.AntiCheat.ObscuredTypes
+{
+	public static class ObscuredPrefs
+	{
+		public static bool GetBool(string key, bool defaultValue = false) { return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) == 1; }
+		public static void SetBool(string key, bool value) { PlayerPrefs.SetInt(key, value ? 1 : 0); }
+		public static int GetInt(string key, int defaultValue = 0) { return PlayerPrefs.GetInt(key, defaultValue); }
+		public static void SetInt(string key, int value) { PlayerPrefs.SetInt(key, value); }
+		public static float GetFloat(string key, float defaultValue = 0) { return PlayerPrefs.GetFloat(key, defaultValue); }
+		public static void SetFloat(string key, float value) { PlayerPrefs.SetFloat(key, value); }
+		public static bool HasKey(string key) { return PlayerPrefs.HasKey(key); }
+	}
+}
