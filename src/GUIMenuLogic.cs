@@ -243,6 +243,16 @@ public class GUIMenuLogic : GUILogic
 		// fix time scale when returning from a game scene
 		Time.timeScale = 1f;
 
+		// Privacy banner, once, for players in the EU by network country or by time zone; both
+		// checks run, as the banner records both values.
+		string country;
+		int timeZone;
+		loadUECountries();
+		if(!PlayerPrefs.HasKey("ShowedBanner") && (IsEUByNetworkCountryIso(out country) | IsEuByTimeZone(out timeZone))) {
+			NGUITools.SetActive(pnPolicy.gameObject, true);
+			ApplyBannerChanges(country, timeZone);
+		}
+
 		if(backButton == null) {
 			backButton = gameObject.AddComponent<BackButtonMenu>();
 		}
@@ -478,6 +488,11 @@ public class GUIMenuLogic : GUILogic
 		}
 		else
 			this.showMenuSetMenuView = true;
+
+		if(Manager.Instance.connection.connectionLost) {
+			Manager.Instance.connection.connectionLost = false;
+			ShowConnectionLost();
+		}
 	}
 
 	// Show main menu
@@ -602,7 +617,7 @@ public class GUIMenuLogic : GUILogic
 		Debug.LogError("GUIMenuLogic - ShowRateMe - ");
 		backButton.function = GUIMenuButton.MenuButtonFunction.ShowMenuPanel;
 		NGUITools.SetActive(spTitleFade.gameObject, true);
-		NGUITools.SetActive(ratePanel.gameObject, false);
+		NGUITools.SetActive(ratePanel.gameObject, true);
 	}
 
 	public void HideRateMe()
@@ -896,6 +911,8 @@ public class GUIMenuLogic : GUILogic
 		Debug.LogError("GUIMenuLogic - ShowConfirmationBuyCar - ");
 
 		float pointsDifference = currentCar.GetComponent<InfoCar>().price;
+		lbPurchase.text = string.Format(Localization.Get(CREDITS_LABEL), pointsDifference);
+		NGUITools.SetActive(pnPurchase.gameObject, state);
 	}
 	
 	public void ShowPreviousCar() 
@@ -983,6 +1000,7 @@ public class GUIMenuLogic : GUILogic
 			NGUITools.SetActive(btPackage.gameObject, true);
 			NGUITools.SetActive(btPackAndChecks.gameObject, false);
 			NGUITools.SetActive(spTaskBg.gameObject, false);
+			UpdateTaskBg(infoCar);
 		}
 	}
 	
@@ -1368,6 +1386,7 @@ public class GUIMenuLogic : GUILogic
 		
 		InfoCar currentCarInfo = currentCar.GetComponent<InfoCar>();
 		currentCarInfo.isBought = true;
+		RefreshGUIAfterPurchaseCar();
 		
 		ManagerAnalytics.instance.FireCarUnlocked(currentCar.GetComponent<InfoCar>().idName, "currency_car");
 
@@ -1413,6 +1432,7 @@ public class GUIMenuLogic : GUILogic
 	public void ClosePolicy()
 	{
 		Debug.LogError("GUIMenuLogic - ClosePolicy - ");
+		NGUITools.SetActive(pnPolicy.gameObject, false);
 	}
 
 	public void OpenPolicy()
