@@ -307,10 +307,9 @@ namespace UnityEngine
 		internal void Step()
 		{
 			if(done || (wait is Coroutine inner && !inner.done) || Time.now + 1e-6 < until) return;
-			if(!routine.MoveNext()) {
-				done = true;
-				return;
-			}
+			try { done = !routine.MoveNext(); }
+			catch(Exception e) { Debug.LogError(e); done = true; }
+			if(done) return;
 			wait = routine.Current;
 			until = wait is WaitForSeconds w ? Time.now + w.seconds : 0;
 		}
