@@ -5,6 +5,8 @@
 //   click N             clicks car thumbnail N
 //   back                presses the back key for one frame
 //   wait S              runs S seconds of frames
+// PurchaseCar and StarterPackWasBought are not buttons: they run only on a paid shop answer, so they
+// are refused here.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -13,6 +15,8 @@ using UnityEngine;
 
 public static class Program
 {
+	static readonly string[] paidAnswerOnly = { "PurchaseCar", "StarterPackWasBought" };
+
 	public static void Main(string[] args)
 	{
 		Scenes.BuildMenu();
@@ -33,14 +37,16 @@ public static class Program
 			if(name == "wait") Time.Advance(float.Parse(words[1], CultureInfo.InvariantCulture));
 			else if(name == "back") Input.Press(KeyCode.Escape);
 			else if(name == "click") Manager.Instance.guiMenuLogic.CarsGrid.transform.GetChild(int.Parse(words[1])).gameObject.SendMessage("OnClick");
+			else if(paidAnswerOnly.Contains(name.Substring(dot + 1))) Debug.LogError(command + ": runs only on a paid shop answer");
 			else {
-				object target = dot < 0 ? Manager.Instance.guiMenuLogic : UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().First(b => b.GetType().Name == name.Substring(0, dot));
+				object target = dot < 0 ? Manager.Instance.guiMenuLogic : UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().Name == name.Substring(0, dot));
+				if(target == null) throw new MissingMemberException("no live component " + name.Substring(0, dot));
 				new EventDelegate(target, name.Substring(dot + 1)) { parameters = words.Skip(1).ToArray() }.Execute();
 			}
 		}
 		catch(Exception e)
 		{
-			Debug.LogError((e.InnerException ?? e).Message);
+			Debug.LogError(command + ": " + (e.InnerException ?? e).Message);
 		}
 		Time.Advance(0);
 		Console.WriteLine("> " + command);

@@ -39,11 +39,11 @@ public static class Scenes
 		// Unity's scene activation starts with the Manager; the menu screen comes last, to be the current one.
 		manager.gameObject.SetActive(true);
 
-		// The catalogue: one car for each way to unlock one, each a blank prefab.
+		// The catalogue: one car for each way to unlock one, each a blank prefab; ids start at 10.
 		string[] names = { "Hatchback", "Pickup", "Coupe", "Roadster", "Van", "Muscle" };
 		manager.carsInfoPrefabs = names.Select((name, i) => Car(name, i)).ToArray();
 		InfoCar[] cars = manager.carsInfoPrefabs;
-		if(!PlayerPrefs.HasKey("keyCar0keyCarBought")) cars[0].isBought = true;
+		if(!PlayerPrefs.HasKey("keyCar10keyCarBought")) cars[0].isBought = true;
 		cars[1].price = 5000;
 		cars[2].collectableType = Collectables.CollectableType.wrench;
 		cars[2].isCollectable = true;
@@ -90,6 +90,7 @@ public static class Scenes
 		Child(menu.pnMultiplayerNotification.gameObject, "lbNotification").AddComponent<UILabel>();
 		menu.lbPrice.gameObject.AddComponent<UILabel>();
 		menu.lbPrice.purchasableId = manager.billingManager.removeAdsPurchaseId;
+		menu.RATE_GOOGLE_PLAY_ID = menu.RATE_AMAZON_ID = "com.example.cargame";
 
 		foreach(GameObject root in new[] { camera.gameObject, light.gameObject, store, ui }) root.SetActive(true);
 		return menu;
@@ -145,17 +146,17 @@ public static class Scenes
 		}
 	}
 
-	static InfoCar Car(string name, int id)
+	static InfoCar Car(string name, int position)
 	{
 		GameObject prefab = Prefab(name);
 		prefab.AddComponent<Rigidbody>();
 		prefab.AddComponent<CarVisuals>();
 		Child(prefab, "CarCamera").AddComponent<Camera>();
 		InfoCar info = prefab.AddComponent<InfoCar>();
-		info.id = id;
+		info.id = 10 + position;
 		info.idName = name;
 		info.iconName = "icon_" + name;
-		info.defaultColor = id;
+		info.defaultColor = position;
 		return info;
 	}
 

@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// Hands every billing event on to the current screen (Manager.Instance.guiCurrentLogic) and raises
-/// StarterPackBoughtEvent when the starter pack purchase completes.
+/// StarterPackBoughtEvent, with the pack stored as bought, when the starter pack purchase completes.
 /// </summary>
 public class BillingManager
 {
@@ -23,8 +23,9 @@ public class BillingManager
 
 	private void PurchaseCompleted(Unibill.PurchaseEvent purchase)
 	{
-		if(purchase.PurchasedItem.Id == starterPackOfferId && StarterPackBoughtEvent != null) {
-			StarterPackBoughtEvent();
+		if(purchase.PurchasedItem.Id == starterPackOfferId) {
+			SettingsManager.SetStarterPackBoughtOrEnded(true);
+			if(StarterPackBoughtEvent != null) StarterPackBoughtEvent();
 		}
 		CurrentScreen().PurchaseCompleted(purchase);
 	}

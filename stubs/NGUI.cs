@@ -88,7 +88,8 @@ public class EventDelegate
 	public object Execute()
 	{
 		MethodInfo method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-			.First(m => m.Name == methodName && m.GetParameters().Count(p => !p.HasDefaultValue) <= parameters.Length && parameters.Length <= m.GetParameters().Length);
+			.FirstOrDefault(m => m.Name == methodName && m.GetParameters().Count(p => !p.HasDefaultValue) <= parameters.Length && parameters.Length <= m.GetParameters().Length)
+			?? throw new MissingMethodException("no such method taking " + parameters.Length + " arguments");
 		object[] args = method.GetParameters().Select((p, i) => i < parameters.Length ? Convert(parameters[i], p.ParameterType) : p.DefaultValue).ToArray();
 		return method.Invoke(target, args);
 	}
