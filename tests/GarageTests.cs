@@ -34,7 +34,7 @@ public class GarageTests : MenuTest
 		Assert.True(Shown(menu.pnSelectCar));
 
 		Click("SelectThisCar");
-		Assert.Equal(4, SettingsManager.GetCurrentCarSelectedId());
+		Assert.Equal(14, SettingsManager.GetCurrentCarSelectedId());
 		Assert.True(Shown(menu.menuPanel));
 		Assert.True(menu.lightAnimator.GetBool(Animator.StringToHash("ToShowroom")));
 		Assert.False(menu.lightAnimator.GetBool(Animator.StringToHash("ToGarage")));
@@ -54,6 +54,7 @@ public class GarageTests : MenuTest
 		Click("ShowCar", "0");
 		Assert.Same(car, menu.currentCar);
 		Click("ShowCar", "3");
+		car = menu.currentCar;
 		Click("ShowCar", "-1");
 		Assert.Equal("Hatchback", CurrentCar.idName);
 		Assert.False(car);
@@ -80,7 +81,11 @@ public class GarageTests : MenuTest
 		menu.UpdateUnlocksGUI(cars[2]);
 		Assert.Equal("6 collectables left", menu.lbCollectables.text);
 		Assert.Equal("collectable_wrench", menu.spMiniCar.spriteName);
+		Assert.Equal("checkbox_not_marked", menu.spCollectablesTick.spriteName);
 		Assert.False(Shown(menu.spDistance));
+		ObscuredPrefs.SetInt("wrenchkeyCollected", 10);
+		menu.UpdateUnlocksGUI(cars[2]);
+		Assert.Equal("checkbox_marked", menu.spCollectablesTick.spriteName);
 
 		menu.UpdateUnlocksGUI(cars[5]);
 		Assert.True(Shown(menu.coChallangeChk));
@@ -105,7 +110,7 @@ public class GarageTests : MenuTest
 		Assert.True(pickup.isBought);
 		Assert.True(Shown(menu.spNewCarUnlocked));
 		menu.WasDrivedOrClicked(pickup);
-		Assert.Equal(1, manager.stats.carId);
+		Assert.Equal(11, manager.stats.carId);
 		Assert.False(menu.LookForNewUnlockedCar());
 	}
 
@@ -114,13 +119,13 @@ public class GarageTests : MenuTest
 	{
 		InfoCar[] cars = manager.carsInfoPrefabs;
 		ObscuredPrefs.SetInt("wrenchkeyCollected", 9);
-		ObscuredPrefs.SetBool("3keyChallangeCompleted", true);
+		ObscuredPrefs.SetBool("13keyChallangeCompleted", true);
 		menu.LookForNewUnlockedCar();
 		Assert.False(cars[2].isBought);
 		Assert.False(cars[5].isBought);
 
 		ObscuredPrefs.SetInt("wrenchkeyCollected", 10);
-		ObscuredPrefs.SetBool("5keyChallangeCompleted", true);
+		ObscuredPrefs.SetBool("15keyChallangeCompleted", true);
 		cars[5].price = 100;
 		menu.LookForNewUnlockedCar();
 		Assert.True(cars[2].isBought);
@@ -130,7 +135,6 @@ public class GarageTests : MenuTest
 		Assert.True(cars[5].isBought);
 
 		cars[3].isChallangeReward = true;
-		ObscuredPrefs.SetBool("3keyChallangeCompleted", true);
 		cars[4].purchasablePack = InfoCar.PurchasablePack.none;
 		menu.LookForNewUnlockedCar();
 		Assert.True(cars[3].isBought);

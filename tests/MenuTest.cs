@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -48,5 +49,6 @@ public abstract class MenuTest
 	protected static bool Shown(Component c) { return c.gameObject.activeInHierarchy; }
 	protected static bool Shown(GameObject go) { return go.activeInHierarchy; }
 	protected bool Logged(string text) { return log.ToString().Contains(text); }
+	protected int Count(string text) { return log.ToString().Split('\n').Count(line => line.Contains(text)); }
 	protected InfoCar CurrentCar { get { return menu.currentCar.GetComponent<InfoCar>(); } }
 }

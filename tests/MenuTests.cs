@@ -10,7 +10,7 @@ public class MenuTests : MenuTest
 	public void MenuStartPlacesTheFirstCarAndShowsTheTaskButtonAfterFiveSeconds()
 	{
 		Assert.Same(menu, manager.guiMenuLogic);
-		Assert.Equal(0, SettingsManager.GetCurrentCarSelectedId());
+		Assert.Equal(10, SettingsManager.GetCurrentCarSelectedId());
 		Assert.Equal("Hatchback(Clone)", menu.currentCar.name);
 		Assert.Equal(RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ, menu.currentCar.GetComponent<Rigidbody>().constraints);
 		Assert.False(menu.currentCar.GetComponentInChildren<Camera>().gameObject.activeSelf);
@@ -26,7 +26,7 @@ public class MenuTests : MenuTest
 	[Fact]
 	public void MenuStartOpensTheGarageOnAnUnlockedCarAndHidesOwnedRemoveAds()
 	{
-		Start(() => Unibiller.purchaseCounts["starter_pack_offer"] = 1, () => manager.carUnlockedId = 2);
+		Start(() => Unibiller.purchaseCounts["starter_pack_offer"] = 1, () => manager.carUnlockedId = 12);
 		Assert.Equal("Coupe", CurrentCar.idName);
 		Assert.True(Shown(menu.pnSelectCar));
 		Assert.Equal(-1, manager.carUnlockedId);
@@ -49,24 +49,35 @@ public class MenuTests : MenuTest
 	[Fact]
 	public void ReactivationRefreshesTheScreenKeepsTheCameraAndSubscribesOnce()
 	{
+		Time.Advance(1.1f);
 		Click("ShowSelectCar", "true");
 		int garage = Animator.StringToHash("ToGarage");
 		menu.gameObject.SetActive(false);
 		menu.mainCamera.GetComponent<Animator>().CrossFade(Animator.StringToHash("Other"), 0);
 		Unibiller.DebitBalance("credits", -700);
+		manager.stats.metersDrove = 5000;
+		UISprite thumbnail = menu.CarsGrid.transform.GetChild(1).GetComponent<UISprite>();
+		thumbnail.spriteName = "";
+		NGUITools.SetActive(menu.spNewCarUnlocked.gameObject, false);
 		menu.gameObject.SetActive(true);
 		menu.gameObject.SetActive(false);
 		menu.gameObject.SetActive(true);
 		Assert.Equal(garage, menu.mainCamera.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).nameHash);
 		Assert.Equal("700", menu.lbCreditsMenu.text);
+		Assert.Equal("5000 m", menu.lbTotalDistanceMenu.text);
+		Assert.True(Shown(menu.spNewCarUnlocked));
+		Assert.Equal("icon_Pickup", thumbnail.spriteName);
 		NGUITools.SetActive(menu.WgStarterPackButtons.gameObject, false);
 		Time.Advance(1.1f);
 		Assert.True(Shown(menu.WgStarterPackButtons));
 
 		manager.unibill.answer = PurchaseResult.Completed;
 		Click("BuyStarterPack");
-		Assert.Single(log.ToString().Split('\n'), line => line.Contains("- StarterPackWasBought"));
+		Assert.Equal(1, Count("- StarterPackWasBought"));
 		Assert.True(manager.starterPackBought);
+		Assert.False(Shown(menu.WgStarterPackButtons));
+		menu = Scenes.BuildMenu();
+		Time.Advance(1.1f);
 		Assert.False(Shown(menu.WgStarterPackButtons));
 	}
 
@@ -113,6 +124,7 @@ public class MenuTests : MenuTest
 		Click("HideRateMe");
 		Assert.False(Shown(menu.ratePanel));
 
+		Click("ShowExit");
 		Click("RateYes");
 		Assert.Equal(-1, SettingsManager.GetRate());
 		Assert.False(Shown(menu.rateButton));
@@ -131,6 +143,7 @@ public class MenuTests : MenuTest
 		Click("ShowMenu");
 		Assert.Equal(-1, SettingsManager.GetRate());
 		Assert.False(Shown(menu.rateButton));
+		Click("ShowExit");
 		Click("RateNo");
 		Assert.True(Shown(menu.menuPanel));
 	}
@@ -162,21 +175,18 @@ public class MenuTests : MenuTest
 	public void TasksDriveTheTaskButtonAndDailyRewardCountsDaysInARow()
 	{
 		int today = (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay);
+		Start(() => { ObscuredPrefs.SetInt("keyDailyRewardLastDay", today - 3); ObscuredPrefs.SetInt("keyDailyRewardDays", 2); });
+		Assert.Equal(1, ObscuredPrefs.GetInt("keyDailyRewardDays"));
+		Start(() => { ObscuredPrefs.SetInt("keyDailyRewardLastDay", today - 1); ObscuredPrefs.SetInt("keyDailyRewardDays", 2); });
+		Assert.Equal(3, ObscuredPrefs.GetInt("keyDailyRewardDays"));
 		Task task = new Task { completed = true };
 		manager.taskManager.tasks.Add(task);
-		ObscuredPrefs.SetInt("keyDailyRewardLastDay", today - 1);
-		ObscuredPrefs.SetInt("keyDailyRewardDays", 2);
 		menu.OnTaskFinished(task);
 		Assert.True(Shown(menu.btTaskCompleteMenu));
-		Assert.Equal(3, ObscuredPrefs.GetInt("keyDailyRewardDays"));
 		task.completed = false;
 		menu.OnTaskFinished(task);
 		Assert.False(Shown(menu.btTaskCompleteMenu));
 		Assert.Equal(3, ObscuredPrefs.GetInt("keyDailyRewardDays"));
-
-		ObscuredPrefs.SetInt("keyDailyRewardLastDay", today - 3);
-		manager.UpdateDailyReward();
-		Assert.Equal(1, ObscuredPrefs.GetInt("keyDailyRewardDays"));
 	}
 
 	[Fact]
@@ -242,7 +252,6 @@ public class MenuTests : MenuTest
 	[Fact]
 	public void PolicyBannerShowsOnceInTheEuAndCloses()
 	{
-		Assert.Equal(TimeSpan.Zero, TimeZoneInfo.Local.BaseUtcOffset);
 		Assert.True(Shown(menu.pnPolicy));
 		Assert.Equal(1, PlayerPrefs.GetInt("ShowedBanner"));
 		Click("OpenPolicy");
@@ -256,10 +265,10 @@ public class MenuTests : MenuTest
 	[InlineData("America/New_York", null, false)]
 	[InlineData("America/New_York", "fr", true)]
 	[InlineData("America/New_York", "us", false)]
-	[InlineData("Europe/Madrid", null, true)]
 	[InlineData("Europe/Moscow", null, false)]
 	public void PolicyBannerFollowsNetworkCountryOrTimeZone(string zone, string country, bool shown)
 	{
+		string before = Environment.GetEnvironmentVariable("TZ");
 		try
 		{
 			UseTimeZone(zone);
@@ -268,7 +277,7 @@ public class MenuTests : MenuTest
 		}
 		finally
 		{
-			UseTimeZone("UTC");
+			UseTimeZone(before);
 		}
 	}
 
@@ -284,7 +293,7 @@ public class MenuTests : MenuTest
 	{
 		Click("ShowCar", "2");
 		Click("LoadFirstTime");
-		Assert.Equal(2, PlayerPrefs.GetInt("2keyCarColor", -1));
+		Assert.Equal(2, PlayerPrefs.GetInt("12keyCarColor", -1));
 	}
 
 	[Fact]

@@ -67,6 +67,6 @@ public class MultiplayerTests : MenuTest
 		Assert.True(menu.updateShowed);
 		Assert.True(Shown(menu.pnUpdateAvailable));
 		Click("UpdateGame");
-		Assert.True(Logged("OpenURL market://details?id="));
+		Assert.True(Logged("OpenURL market://details?id=com.example.cargame"));
 	}
 }

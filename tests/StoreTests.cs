@@ -14,7 +14,7 @@ public class StoreTests : MenuTest
 	{
 		ShowLockedPickup();
 		menu.OpenStore();
-		Assert.True(Logged("AMenu.showOpenShopMsg(1) paid: False"));
+		Assert.True(Logged("AMenu.showOpenShopMsg(11) paid: False"));
 		Assert.False(CurrentCar.isBought);
 		Assert.False(Logged("CarUnlocked"));
 	}
@@ -27,7 +27,7 @@ public class StoreTests : MenuTest
 		menu.OpenStore();
 		Assert.True(manager.carsInfoPrefabs[1].isBought);
 		Assert.True(Logged("Analytics CarUnlocked Pickup currency_car"));
-		Assert.Equal(1, SettingsManager.GetCurrentCarSelectedId());
+		Assert.Equal(11, SettingsManager.GetCurrentCarSelectedId());
 		Assert.Equal("0", menu.lbCreditsMenu.text);
 		Assert.True(Shown(menu.menuPanel));
 	}
@@ -35,13 +35,14 @@ public class StoreTests : MenuTest
 	[Fact]
 	public void OffersAskForTheMissingCreditsAndConfirmationShowsThePrice()
 	{
+		ShowLockedPickup();
 		Unibiller.DebitBalance("credits", -1200);
 		menu.ShowOffersPanel(true);
 		Assert.Equal("You need 2300 more credits", menu.lbPurchaseInfo.text);
+		Assert.True(Shown(menu.pnPurchaseInfo));
 		Click("HidePurchaseInfoPanel");
 		Assert.False(Shown(menu.pnPurchaseInfo));
 
-		ShowLockedPickup();
 		Click("ShowConfirmationBuyCar", "true");
 		Assert.True(Shown(menu.pnPurchase));
 		Assert.Equal("5000 credits", menu.lbPurchase.text);
@@ -55,13 +56,14 @@ public class StoreTests : MenuTest
 		Click("ShowPanelInfo", "title", "");
 		Assert.Equal("title", manager.storeInitData.titleInfo);
 		Assert.True(manager.storeInitData.InfoStore);
-		Assert.True(Logged("AMenu.showOpenShopMsg(0)"));
+		Assert.True(Logged("AMenu.showOpenShopMsg(10)"));
 		Click("ShowCar", "3");
 		Click("OpenPackStore");
 		Assert.Equal(InfoCar.PurchasablePack.pack1, manager.storeInitData.packID);
 		Click("OpenDailyRewards");
 		Assert.True(manager.storeInitData.storeDailyRewards);
 		Click("OpenCompleteTask");
+		Assert.Equal(3, Count("AMenu.showOpenShopMsg(13)"));
 
 		Camera storeCamera = manager.guiStoreLogic.mainCamera;
 		storeCamera.enabled = false;
@@ -82,6 +84,7 @@ public class StoreTests : MenuTest
 		Assert.True(Logged("Unibill purchase remove_ads: Failed"));
 		Assert.Equal("The purchase failed", manager.storeInitData.titleInfo);
 		Assert.Equal("Check your internet connection", manager.storeInitData.textInfo);
+		Assert.NotNull(manager.currentLoadingPurchasePanel);
 		Assert.False(manager.currentLoadingPurchasePanel);
 		Assert.True(Shown(menu.btRemoveAds));
 
@@ -104,16 +107,18 @@ public class StoreTests : MenuTest
 		manager.unibill.answer = PurchaseResult.Cancelled;
 		manager.unibill.InitiatePurchase(Unibiller.GetPurchasableItemById("remove_ads"));
 		Assert.Equal("The purchase was cancelled", manager.storeInitData.titleInfo);
+		Assert.Equal("You have not been charged", manager.storeInitData.textInfo);
 
 		Unibiller.GetPurchasableItemById("remove_ads").localizedPriceString = "1,99 €";
 		manager.unibill.Initialise();
 		Assert.Equal("1,99 €", menu.lbPrice.GetComponent<UILabel>().text);
 
-		manager.guiStoreLogic.gameObject.SetActive(false);
-		manager.guiStoreLogic.gameObject.SetActive(true);
 		manager.unibill.answer = PurchaseResult.Completed;
 		manager.unibill.InitiatePurchase(Unibiller.GetPurchasableItemById("remove_ads"));
-		Assert.False(Logged("GUIMenuLogic - PurchaseCompleted"));
+		manager.guiStoreLogic.gameObject.SetActive(false);
+		manager.guiStoreLogic.gameObject.SetActive(true);
+		manager.unibill.InitiatePurchase(Unibiller.GetPurchasableItemById("remove_ads"));
+		Assert.Equal(1, Count("GUIMenuLogic - PurchaseCompleted"));
 		Unibiller.GetPurchasableItemById("remove_ads").localizedPriceString = "";
 	}
 
@@ -155,7 +160,10 @@ public class StoreTests : MenuTest
 		Assert.False(Shown(menu.pnStarterPack));
 		Assert.False(Shown(menu.StarterPackDoor));
 
+		NGUITools.SetActive(menu.pnStarterPack.gameObject, true);
+		NGUITools.SetActive(menu.StarterPackDoor.gameObject, true);
 		Click("BuyStarterPack");
+		Assert.False(Shown(menu.pnStarterPack) || Shown(menu.StarterPackDoor));
 		Assert.True(Logged("Unibill purchase starter_pack_offer: Failed"));
 		Assert.False(manager.starterPackBought);
 		Assert.False(manager.starterPackPanelIsActive);
