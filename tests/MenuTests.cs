@@ -252,13 +252,23 @@ public class MenuTests : MenuTest
 	[Fact]
 	public void PolicyBannerShowsOnceInTheEuAndCloses()
 	{
-		Assert.True(Shown(menu.pnPolicy));
-		Assert.Equal(1, PlayerPrefs.GetInt("ShowedBanner"));
-		Click("OpenPolicy");
-		Assert.False(Shown(menu.pnPolicy));
-		Assert.True(Logged("OpenURL https://policy.example/privacy-policy"));
-		Start(() => PlayerPrefs.SetInt("ShowedBanner", 1));
-		Assert.False(Shown(menu.pnPolicy));
+		string before = Environment.GetEnvironmentVariable("TZ");
+		try
+		{
+			UseTimeZone("Europe/Lisbon");
+			Start();
+			Assert.True(Shown(menu.pnPolicy));
+			Assert.Equal(1, PlayerPrefs.GetInt("ShowedBanner"));
+			Click("OpenPolicy");
+			Assert.False(Shown(menu.pnPolicy));
+			Assert.True(Logged("OpenURL https://policy.example/privacy-policy"));
+			Start(() => PlayerPrefs.SetInt("ShowedBanner", 1));
+			Assert.False(Shown(menu.pnPolicy));
+		}
+		finally
+		{
+			UseTimeZone(before);
+		}
 	}
 
 	[Theory]
