@@ -252,10 +252,8 @@ public class MenuTests : MenuTest
 	[Fact]
 	public void PolicyBannerShowsOnceInTheEuAndCloses()
 	{
-		string before = Environment.GetEnvironmentVariable("TZ");
-		try
+		InTimeZone("Europe/Lisbon", () =>
 		{
-			UseTimeZone("Europe/Lisbon");
 			Start();
 			Assert.True(Shown(menu.pnPolicy));
 			Assert.Equal(1, PlayerPrefs.GetInt("ShowedBanner"));
@@ -264,11 +262,7 @@ public class MenuTests : MenuTest
 			Assert.True(Logged("OpenURL https://policy.example/privacy-policy"));
 			Start(() => PlayerPrefs.SetInt("ShowedBanner", 1));
 			Assert.False(Shown(menu.pnPolicy));
-		}
-		finally
-		{
-			UseTimeZone(before);
-		}
+		});
 	}
 
 	[Theory]
@@ -278,12 +272,21 @@ public class MenuTests : MenuTest
 	[InlineData("Europe/Moscow", null, false)]
 	public void PolicyBannerFollowsNetworkCountryOrTimeZone(string zone, string country, bool shown)
 	{
+		InTimeZone(zone, () =>
+		{
+			Start(() => { if(country != null) AndroidJavaObject.answers["getNetworkCountryIso"] = country; });
+			Assert.Equal(shown, Shown(menu.pnPolicy));
+		});
+	}
+
+	// Runs with the machine in the given zone, then puts the machine's zone back.
+	static void InTimeZone(string zone, Action run)
+	{
 		string before = Environment.GetEnvironmentVariable("TZ");
 		try
 		{
 			UseTimeZone(zone);
-			Start(() => { if(country != null) AndroidJavaObject.answers["getNetworkCountryIso"] = country; });
-			Assert.Equal(shown, Shown(menu.pnPolicy));
+			run();
 		}
 		finally
 		{
