@@ -133,10 +133,11 @@ public abstract class GUILogic : MonoBehaviour {
 
     public void DelayReverseAnimation()
     {
-        // Disabling first stops the running tween so PlayForward restarts it with the new 2 second
-        // delay.
+        // Disabling first stops the running tween; rewinding it to its start lets PlayForward replay
+        // it with the new 2 second delay.
         cupButtonTweenScale.enabled = false;
         cupButtonTweenScale.delay = 2;
+        cupButtonTweenScale.ResetToBeginning();
         cupButtonTweenScale.PlayForward();
     }
 

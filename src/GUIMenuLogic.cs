@@ -806,6 +806,9 @@ public class GUIMenuLogic : GUILogic
 			if(info.dailyReward && !info.isBought) {
 				child.GetComponent<UISprite>().color = Color.black;
 			}
+			else {
+				child.GetComponent<UISprite>().color = Color.white;
+			}
 			counter++;
 		}
 	}

@@ -47,6 +47,8 @@ public class TweenScale : MonoBehaviour
 {
 	public float delay;
 	public void PlayForward() { enabled = true; }
+	// The stand-in animates no frames, so there is no played part to rewind.
+	public void ResetToBeginning() {}
 }
 
 public static class SpringPanel
