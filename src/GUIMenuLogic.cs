@@ -1172,7 +1172,7 @@ public class GUIMenuLogic : GUILogic
 
 		if (panel != null && panel.clipping != UIDrawCall.Clipping.None)
 		{
-			UIScrollView sv = ((Component)panel).GetComponent<UIScrollView>();
+			UIScrollView sv = panel.GetComponent<UIScrollView>();
 			
 			// Negating the child's position in panel space gives the panel offset that puts the
 			// child at the centre. Axes the scroll view cannot move keep their current position.
