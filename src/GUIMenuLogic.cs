@@ -1176,13 +1176,13 @@ public class GUIMenuLogic : GUILogic
 			
 			// Negating the child's position in panel space gives the panel offset that puts the
 			// child at the centre. Axes the scroll view cannot move keep their current position.
-			Vector3 vector = (-panel.cachedTransform.InverseTransformPoint(centerOnChild.position));
+			Vector3 offset = -panel.cachedTransform.InverseTransformPoint(centerOnChild.position);
 			
-			if(!sv.canMoveHorizontally) vector.x = panel.cachedTransform.localPosition.x;
-			if(!sv.canMoveVertically) vector.y = panel.cachedTransform.localPosition.y;
+			if(!sv.canMoveHorizontally) offset.x = panel.cachedTransform.localPosition.x;
+			if(!sv.canMoveVertically) offset.y = panel.cachedTransform.localPosition.y;
 			
 
-			SpringPanel.Begin(panel.cachedGameObject, vector, 6f);
+			SpringPanel.Begin(panel.cachedGameObject, offset, 6f);
 
 			
 		}
